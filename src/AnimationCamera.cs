@@ -14,6 +14,7 @@ foreach(Touch touch in Input.touches)
 {
 if ( touch.phase == TouchPhase.Ended &&this.tus.HitTest(touch. position))
         {
+            animation.Play();
 }
 }
 }

@@ -134,6 +134,7 @@ var newMenuColor = menuColor;
 	}
 	
 	public virtual void  Start (){
+		this.Main();
 		this.alpha = 1;
 		this.fadeIn();
 		this.DecalCamera.enabled = false;

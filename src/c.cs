@@ -21,6 +21,7 @@ public class c : MonoBehaviour
 
 	
 	public virtual void  Start (){
+		this.Main();
 		this.anasayfa.enabled = false;
 		this.tekrar.enabled = false;
 		this.cikis.enabled = false;
