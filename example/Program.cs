@@ -108,29 +108,27 @@ public static class Game
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
-        switch (words.FirstOrDefault())
+        var command = words.FirstOrDefault();
+        if (command == "wait")
         {
-            case null:
-                return new[] { Show(Engine.Frame()) };
-            case "touch":
-                var touch = new Touch { phase = Enum.Parse<TouchPhase>(words[1], true), position = new Vector2(Number(2), Number(3)) };
-                return new[] { Show(Engine.Frame(touches: new[] { touch })) };
-            case "keydown":
-                return new[] { Show(Engine.Frame(keyDown: words[1])) };
-            case "keyup":
-                return new[] { Show(Engine.Frame(keyUp: words[1])) };
-            case "click":
-                return new[] { Show(Engine.Frame(click: line.Trim().Substring("click ".Length))) };
-            case "slip":
-                slip = Number(1);
-                ((WheelCollider)GameObject.Find("Wheel_FR").GetComponent(typeof(WheelCollider))).slip = slip;
-                return new[] { Show(Engine.Frame()) };
-            case "wait":
-                var frames = (int)Math.Round(Number(1) / Engine.FrameTime);
-                return Enumerable.Range(0, frames).TakeWhile(_ => !Engine.quit).Select(_ => Show(Engine.Frame())).ToList();
-            default:
-                return new[] { "unknown input: " + line };
+            var frames = (int)Math.Round(Number(1) / Engine.FrameTime);
+            return Enumerable.Range(0, frames).TakeWhile(_ => !Engine.quit).Select(_ => Show(Engine.Frame())).ToList();
         }
+        if (command == "slip")
+        {
+            slip = Number(1);
+            ((WheelCollider)GameObject.Find("Wheel_FR").GetComponent(typeof(WheelCollider))).slip = slip;
+        }
+        var log = command switch
+        {
+            null or "slip" => Engine.Frame(),
+            "touch" => Engine.Frame(touches: new[] { new Touch { phase = Enum.Parse<TouchPhase>(words[1], true), position = new Vector2(Number(2), Number(3)) } }),
+            "keydown" => Engine.Frame(keyDown: words[1]),
+            "keyup" => Engine.Frame(keyUp: words[1]),
+            "click" => Engine.Frame(click: line.Trim().Substring("click ".Length)),
+            _ => null,
+        };
+        return new[] { log == null ? "unknown input: " + line : Show(log) };
     }
 
     static void Main()

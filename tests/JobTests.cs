@@ -107,18 +107,19 @@ public class JobTests
     public void DriftAndGripSetTheRearFriction()
     {
         Do("slip 0.4");
-        foreach (var wheel in new[] { "Wheel_RR", "Wheel_RL" })
-        {
-            var friction = Get<WheelCollider>(wheel).sidewaysFriction;
-            Assert.Equal((0.015f, 7500f, 4000f), (friction.stiffness, friction.extremumValue, friction.asymptoteValue));
-        }
+        AssertRearFriction(0.015f, 7500, 4000);
         Do("slip 0.39");
+        AssertRearFriction(1, 6000, 8000);
+        Assert.Equal(0, Score.skor);
+    }
+
+    static void AssertRearFriction(float stiffness, float extremum, float asymptote)
+    {
         foreach (var wheel in new[] { "Wheel_RR", "Wheel_RL" })
         {
             var friction = Get<WheelCollider>(wheel).sidewaysFriction;
-            Assert.Equal((1f, 6000f, 8000f), (friction.stiffness, friction.extremumValue, friction.asymptoteValue));
+            Assert.Equal((stiffness, extremum, asymptote), (friction.stiffness, friction.extremumValue, friction.asymptoteValue));
         }
-        Assert.Equal(0, Score.skor);
     }
 
     [Fact]
