@@ -64,12 +64,15 @@ public static class Game
 
         new GameObject("Music").AddComponent<SingletonMuzik>();
 
-        var wheel = Wheel("Wheel_FR");
-        wheel.slip = slip;
-        var skor = wheel.gameObject.AddComponent<Skor>();
-        skor.sekil = new GUIStyle();
-        skor.Wheel_RR = Wheel("Wheel_RR");
-        skor.Wheel_RL = Wheel("Wheel_RL");
+        if (level >= 2)
+        {
+            var wheel = Wheel("Wheel_FR");
+            wheel.slip = slip;
+            var skor = wheel.gameObject.AddComponent<Skor>();
+            skor.sekil = new GUIStyle();
+            skor.Wheel_RR = Wheel("Wheel_RR");
+            skor.Wheel_RL = Wheel("Wheel_RL");
+        }
 
         var pause = new GameObject("c").AddComponent<c>();
         pause.pauseGUI = Element<GUITexture>("pauseGUI");
@@ -117,7 +120,7 @@ public static class Game
         if (command == "slip")
         {
             slip = Number(1);
-            ((WheelCollider)GameObject.Find("Wheel_FR").GetComponent(typeof(WheelCollider))).slip = slip;
+            if (GameObject.Find("Wheel_FR") is GameObject car) ((WheelCollider)car.GetComponent(typeof(WheelCollider))).slip = slip;
         }
         var log = command switch
         {

@@ -187,6 +187,10 @@ for (; index < count; index++)
 		{
 			((Renderer) Stats.GetComponent(typeof(Renderer) )).enabled = true;
 		}
+		else
+		{
+			((Renderer) Stats.GetComponent(typeof(Renderer) )).enabled = false;
+		}
 		if (Cam == this.DirtyCamera)
 		{
 			((Renderer) TxtSpec.GetComponent(typeof(Renderer) )).enabled = true;

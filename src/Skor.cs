@@ -19,6 +19,7 @@ public class Skor : MonoBehaviour
 	[SerializeField]
 	public WheelCollider Wheel_RL;
 	private float currentFrictionValue1;
+	private float exactScore;
 	
 	public virtual void  Start (){
 		Time.timeScale = 1f;
@@ -57,7 +58,7 @@ public class Skor : MonoBehaviour
 			friction.stiffness = 0.015f;
 			this.Wheel_RL.sidewaysFriction = friction;
 			if (Time.timeScale != 0)
-				this.skor = (int)(this.skor + Mathf.Round(this.currentFrictionValue1) * 0.13f);
+				this.skor = (int)(this.exactScore += Mathf.Round(this.currentFrictionValue1) * 0.13f);
 			// The score is written to PlayerPrefs under the key skor on every drifting frame.
 			PlayerPrefs.SetInt("skor", this.skor);
 		}

@@ -71,6 +71,7 @@ if ( touch.phase == TouchPhase.Ended &&this.anasayfa.HitTest(touch. position))
             if (this.anasayfa.enabled == a)
 			{
 				// This is build index 1, the same scene NextLevelScript loads.
+				Time.timeScale = 1;
 				Application.LoadLevel(1);
 			}
 
@@ -81,6 +82,7 @@ if ( touch.phase == TouchPhase.Ended &&this.tekrar.HitTest(touch. position))
         {
            if (this.tekrar.enabled == a)
 			{
+				Time.timeScale = 1;
 				Application.LoadLevel(Application.loadedLevel);
 			}
 

@@ -19,6 +19,8 @@ public class JobTests
         return $"touch {phase} {rect.x + 1} {rect.y + 1}";
     }
 
+    static void Drive() => Do(Touch("began", "NextButton"), Touch("began", "NextButton"));
+
     static T Get<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
     static string Texture(string name) => Get<GUITexture>(name).texture.name;
     static bool Shown(string name) => Get<Behaviour>(name).enabled;
@@ -85,7 +87,7 @@ public class JobTests
     [Fact]
     public void OtoparkAndMapEndTheMusicToo()
     {
-        Do(Touch("began", "NextButton"), Touch("began", "NextButton"));
+        Drive();
         foreach (var level in new[] { "Otopark", "Map" })
         {
             Do(Touch("began", "NextButton"));
@@ -97,7 +99,8 @@ public class JobTests
     [Fact]
     public void DriftScoreGrowsIsShownAndSaved()
     {
-        var log = Do("slip 8", "slip -8");
+        Drive();
+        var log = Do("slip 2", "slip 2", "slip -2", "slip 2", "slip 8");
         Assert.Equal(2, Score.skor);
         Assert.Contains("pref skor = 2", log);
         Assert.Contains("label \"2\" size 32", log);
@@ -106,6 +109,7 @@ public class JobTests
     [Fact]
     public void DriftAndGripSetTheRearFriction()
     {
+        Drive();
         Do("slip 0.4");
         AssertRearFriction(0.015f, 7500, 4000);
         Do("slip 0.39");
@@ -125,6 +129,7 @@ public class JobTests
     [Fact]
     public void PausedFramesScoreNothing()
     {
+        Drive();
         Do("keyup escape", "slip 10");
         Assert.Equal(0, Score.skor);
         Assert.Equal(0.015f, Get<WheelCollider>("Wheel_RR").sidewaysFriction.stiffness);
@@ -146,9 +151,10 @@ public class JobTests
     [Fact]
     public void ShownLabelsGoHomeRestartAndQuit()
     {
-        Do(Touch("began", "NextButton"), Touch("began", "NextButton"));
+        Drive();
         Assert.Contains("level 2 GoDrift loaded", Do("keyup escape", Touch("ended", "tekrar")));
         Assert.Contains("level 1 Menu loaded", Do("keyup escape", Touch("ended", "anasayfa")));
+        Assert.Equal(1, Time.timeScale);
         Do("keyup escape", Touch("ended", "cikis"));
         Assert.True(Engine.quit);
     }
