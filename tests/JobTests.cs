@@ -52,7 +52,8 @@ public class JobTests
     [Fact]
     public void HomeButtonLoadsLevelOne()
     {
-        Do(Touch("began", "NextButton"), Touch("began", "NextButton"), Touch("began", "HomeButton"));
+        Drive();
+        Do(Touch("began", "HomeButton"));
         Assert.Equal(1, Application.loadedLevel);
     }
 
