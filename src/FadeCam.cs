@@ -39,7 +39,6 @@ public class FadeCam : MonoBehaviour
 	
 	public virtual void  OnGUI (){
 		
-		float fadeAlpha;
 		if (this.HideMenu)
 		{
 		
@@ -48,12 +47,9 @@ public class FadeCam : MonoBehaviour
 			// within 0 to 1.
 			this.alpha = this.alpha + this.fadeDir * this.fadeSpeed * Time.deltaTime;
 			this.alpha = Mathf.Clamp01(this.alpha);
-			fadeAlpha = this.alpha;
 			var color = GUI.color;
-var newAlpha = fadeAlpha;
-color.a = newAlpha;
-var newColor = color;
-			GUI.color = newColor;
+			color.a = this.alpha;
+			GUI.color = color;
 			// Lower GUI depth is drawn on top, so -1000 keeps the overlay above the menu.
 			GUI.depth = this.drawDepth;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.fadeOutTexture);
@@ -114,12 +110,9 @@ var newColor = color;
 			
 			this.alpha = this.alpha + this.fadeDir * this.fadeSpeed * Time.deltaTime;
 			this.alpha = Mathf.Clamp01(this.alpha);
-			var menuAlpha = this.alpha;
 			var menuColor = GUI.color;
-var newMenuAlpha = menuAlpha;
-menuColor.a = newMenuAlpha;
-var newMenuColor = menuColor;
-			GUI.color = newMenuColor;
+			menuColor.a = this.alpha;
+			GUI.color = menuColor;
 			GUI.depth = this.drawDepth;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.fadeOutTexture);
 		}
@@ -174,14 +167,10 @@ foreach(TextMesh textMesh in Txt)
 		}
 		else
 		{
-			var index = 0;
-var meshes = this.Txt;
-var count=meshes.Length;
-for (; index < count; index++)
-			{
-				var mesh = meshes[index];
-				((Renderer) mesh.GetComponent(typeof(Renderer) )).enabled = true;
-			}
+foreach(TextMesh textMesh in Txt)
+{
+((Renderer) textMesh.GetComponent(typeof(Renderer) )).enabled = true;
+}
 		}
 		if (Cam == this.TVCamera)
 		{
