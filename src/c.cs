@@ -29,10 +29,9 @@ public class c : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		var a = true;
 		if (Input.GetKeyUp("escape"))
 		{
-			if (this.pause == a)
+			if (this.pause)
 			{
 				this.pause = false;
 			}
@@ -43,7 +42,7 @@ public class c : MonoBehaviour
 			
 			// A time scale of 0 freezes time-based motion. Skor skips its high-slip scoring while
 			// it is zero.
-			if (this.pause == a)
+			if (this.pause)
 			{
 				Time.timeScale = 0;
 				this.pauseGUI.enabled = true;
@@ -68,7 +67,7 @@ foreach(Touch touch in Input.touches)
 {
 if ( touch.phase == TouchPhase.Ended &&this.anasayfa.HitTest(touch. position))
         {
-            if (this.anasayfa.enabled == a)
+            if (this.anasayfa.enabled)
 			{
 				// This is build index 1, the same scene NextLevelScript loads.
 				Time.timeScale = 1;
@@ -80,7 +79,7 @@ else
 {
 if ( touch.phase == TouchPhase.Ended &&this.tekrar.HitTest(touch. position))
         {
-           if (this.tekrar.enabled == a)
+           if (this.tekrar.enabled)
 			{
 				Time.timeScale = 1;
 				Application.LoadLevel(Application.loadedLevel);
@@ -92,7 +91,7 @@ else
 if ( touch.phase == TouchPhase.Ended &&this.cikis.HitTest(touch. position))
         {
    
-			if (this.cikis.enabled == a)
+			if (this.cikis.enabled)
 			{
 				Application.Quit();
 			}
