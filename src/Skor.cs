@@ -18,7 +18,7 @@ public class Skor : MonoBehaviour
 	public WheelCollider Wheel_RR;
 	[SerializeField]
 	public WheelCollider Wheel_RL;
-	private float currentFrictionValue1;
+	private float sidewaysSlip;
 	private float exactScore;
 	
 	public virtual void  Start (){
@@ -31,13 +31,12 @@ public class Skor : MonoBehaviour
 	
 	public virtual void  Update (){
 		WheelHit hit;
-		hit = new WheelHit();
 		((WheelCollider) this.transform.GetComponent(typeof(WheelCollider) )).GetGroundHit(out hit);
-		this.currentFrictionValue1 = Mathf.Abs(hit.sidewaysSlip);
+		this.sidewaysSlip = Mathf.Abs(hit.sidewaysSlip);
 		WheelFrictionCurve friction;
 		// A slip of 0.4 or more counts as drifting. The rear wheels then get very low stiffness, a
 		// 7500 extremum and a 4000 asymptote.
-		if (!(0.4f > this.currentFrictionValue1))
+		if (!(0.4f > this.sidewaysSlip))
 		{
 			friction = this.Wheel_RL.sidewaysFriction;
 			friction.extremumValue = 7500;
@@ -58,15 +57,15 @@ public class Skor : MonoBehaviour
 			friction.stiffness = 0.015f;
 			this.Wheel_RL.sidewaysFriction = friction;
 			if (Time.timeScale != 0)
-				this.skor = (int)(this.exactScore += Mathf.Round(this.currentFrictionValue1) * 0.13f);
+				this.skor = (int)(this.exactScore += Mathf.Round(this.sidewaysSlip) * 0.13f);
 			// The score is written to PlayerPrefs under the key skor on every drifting frame.
 			PlayerPrefs.SetInt("skor", this.skor);
 		}
 		else
 		{
-			if (!(0.4f <= this.currentFrictionValue1))
+			if (!(0.4f <= this.sidewaysSlip))
 			{
-				this.skor = (int)(this.skor + Mathf.Round(this.currentFrictionValue1) * 0.1f);
+				this.skor = (int)(this.skor + Mathf.Round(this.sidewaysSlip) * 0.1f);
 				PlayerPrefs.SetInt("skor", this.skor);
 				friction = this.Wheel_RL.sidewaysFriction;
 				friction.extremumValue = 6000;
