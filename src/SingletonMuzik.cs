@@ -3,10 +3,6 @@ using UnityEngine;
 public class SingletonMuzik : MonoBehaviour 
 {
 	
-	static  SingletonMuzik()
-	{
-	}
-	
 	[System.NonSerialized]
 	private static SingletonMuzik obje = null;
 	
